@@ -1,0 +1,8 @@
+namespace galnevex.Services.Reports {
+    public enum ReportCamposObrigatoriosEnum {
+        Turma,
+        Disciplina,
+        Professor,
+        Convocatoria
+    }
+}
