@@ -1,34 +1,30 @@
 using CrystalDecisions.CrystalReports.Engine;
 using CrystalDecisions.Shared;
-using GalmelioDal;
-using GalmelioDal.DALENSINOBASICO;
-using GalmelioDal.DataStructRegular;
-using GalmelioDal.Enums;
-using GalmelioDal.IdentOrmModel;
-using GalmelioDal.IdentOrmModel.Atas;
-using GalmelioMais.Core.Extensions;
-using GalmelioMais.Core.Extensions.Collections;
-using GalmelioMais.Core.Shared;
-using GalmelioServices;
-using GalmelioServices.DALDTOs;
-using GalmelioServices.DALServices;
-using GalmelioServices.Enums;
-using GalmelioServices.EnsinoBasico;
-using GalmelioServices.EnsinoBasico.Impressao;
-using GalmelioServices.GLOBAL_;
-using GalmelioServices.Semestres;
+using InovarDal;
+using InovarDal.DALENSINOBASICO;
+using InovarDal.DataStructRegular;
+using InovarDal.IdentOrmModel;
+using InovarDal.IdentOrmModel.Atas;
+using InovarMais.Core.Extensions;
+using InovarMais.Core.Extensions.Collections;
+using InovarMais.Core.Shared;
+using InovarServices;
+using InovarServices.DALDTOs;
+using InovarServices.DALServices;
+using InovarServices.EnsinoBasico;
+using InovarServices.EnsinoBasico.Impressao;
+using InovarServices.GLOBAL_;
+using InovarServices.Semestres;
 using galnevex.Services;
-using galnevex.Services.Abstractions;
 using galnevex.Services.Extensions;
 using galnevex.Services.Reports.Extensions;
 using galnevex.Services.Responses;
-using GalmelioServices.Queries.SelectedItemsLista;
 using System;
 using System.Collections.Generic;
 using System.Data;
 using System.IO;
 using System.Linq;
-using GalmelioDal.IdentOrmModel.Enums;
+using InovarDal.IdentOrmModel.Enums;
 
 namespace galnevex.Services.Reports.Reports
 {
@@ -119,21 +115,21 @@ namespace galnevex.Services.Reports.Reports
         public static FileModel Print(int pkEquipa, bool folhaSeparada, bool comRodape, List<int> lPKOfertaCurricular, bool comAnexos, bool comDataImpressao, bool logosUsamConfigGeral, bool comNomeDocenteReduzido,
             DownloadContentType tipoImpressao, string nomeReduzidoRelatorio, int anoLetivo, bool isEB111b = false)
         {
-            var utilService = new GalmelioServices.GLOBAL_.UtilService();
+            var utilService = new InovarServices.GLOBAL_.UtilService();
             var impressoesService = new ImpressoesService();
 
             var ataEntity = new EquipaPedagogicaActa(pkEquipa);
-            List<int> lIdsTurmas = GalmelioServices.EnsinoBasico.Impressao.EB111.GetIdsTurmasEquipaPedagogica(pkEquipa);
-            Tuple<List<string>, List<string>> nomeTurmasCursos = GalmelioServices.EnsinoBasico.Impressao.EB111.DaNomeTurmasECursos(lIdsTurmas);
+            List<int> lIdsTurmas = InovarServices.EnsinoBasico.Impressao.EB111.GetIdsTurmasEquipaPedagogica(pkEquipa);
+            Tuple<List<string>, List<string>> nomeTurmasCursos = InovarServices.EnsinoBasico.Impressao.EB111.DaNomeTurmasECursos(lIdsTurmas);
             string numeroAta = ataEntity.NumeroAta == null ? "" : ataEntity.NumeroAta;
             DataTable tableOrdemTrabalhos = impressoesService.ImprimeMapa109(pkEquipa);
             DataTable dtRelatorio = impressoesService.ImprimirMapa111(pkEquipa, lIdsTurmas, lPKOfertaCurricular, comNomeDocenteReduzido);
 
-            List<int> lIdFicheiros = GalmelioServices.EnsinoBasico.Impressao.EB111.GetIdsFicheirosEquipaPedActas(ataEntity.Pk_EquipaPedagogicaActas);
+            List<int> lIdFicheiros = InovarServices.EnsinoBasico.Impressao.EB111.GetIdsFicheirosEquipaPedActas(ataEntity.Pk_EquipaPedagogicaActas);
             var sAnexos = string.Empty;
             if (lIdFicheiros != null && lIdFicheiros.Any() && comAnexos)
             {
-                List<string> lDescricoes = GalmelioServices.EnsinoBasico.Impressao.EB111.GetDescricaoFicheirosAta(lIdFicheiros);
+                List<string> lDescricoes = InovarServices.EnsinoBasico.Impressao.EB111.GetDescricaoFicheirosAta(lIdFicheiros);
                 sAnexos = string.Join(Environment.NewLine, lDescricoes);
             }
 
@@ -150,7 +146,7 @@ namespace galnevex.Services.Reports.Reports
                 }
             }
 
-            Dictionary<int, string> hashNomesProf = GalmelioServices.EnsinoBasico.UtilService.HashNomesProfessores(new[] { ataEntity.Fk_Presidente, ataEntity.Fk_Secretario });
+            Dictionary<int, string> hashNomesProf = InovarServices.EnsinoBasico.UtilService.HashNomesProfessores(new[] { ataEntity.Fk_Presidente, ataEntity.Fk_Secretario });
 
             bool isTurmaCursoFinanciadoPOPH = idTurma != default && new TurmaServiceNovoLayout().CheckTurmaFinanciadaPOPH(idTurma);
             DataTable logosOriginais = CarregaLogotiposRelatorios();
@@ -348,7 +344,7 @@ namespace galnevex.Services.Reports.Reports
             return GetPeriodoParaAtas(app, idTurma, data).PeriodoToString(false);
         }
 
-        public static int GetPeriodoParaAtas(GalmelioMais.Core.Shared.AppItem app, int idTurma, DateTime data)
+        public static int GetPeriodoParaAtas(InovarMais.Core.Shared.AppItem app, int idTurma, DateTime data)
         {
             var configService = DadosExtraTurmaFactory.GetService(app);
             ConfigTurmaAvaliacao configTurmaAvaliacao = configService.Get<ConfigTurmaAvaliacao>(idTurma);

@@ -2,9 +2,8 @@ namespace galnevex.Services.Reports.Reports
 {
     using galnevex.Services.Reports;
     using galnevex.Services.Responses;
-    using GalmelioServices.GLOBAL_;
-    using GalmelioMais.Core.Shared;
-    using GalmelioServices.Queries.SelectedItemsLista;
+    using InovarServices.GLOBAL_;
+    using InovarMais.Core.Shared;
 
     public class EB111b : EB111, IReportPrinter
     {

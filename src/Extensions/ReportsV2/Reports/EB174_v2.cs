@@ -1,7 +1,7 @@
-using GalmelioMais.Core.Shared;
-using GalmelioServices;
-using GalmelioServices.EnsinoBasico.Impressao;
-using GalmelioServices.GLOBAL_;
+using InovarMais.Core.Shared;
+using InovarServices;
+using InovarServices.EnsinoBasico.Impressao;
+using InovarServices.GLOBAL_;
 using galnevex.Services.Responses;
 using System;
 using System.Collections.Generic;
@@ -72,7 +72,7 @@ namespace galnevex.Services.Reports.Reports
             var telaSemLogoState = DadosEscolaService.GetConfig();
             var extensao = tipo == DownloadContentType.PDF ? ".pdf" : tipo == DownloadContentType.DOC ? ".doc" : ".xls";
 
-            var input = new GalmelioServices.EnsinoBasico.Impressao.EB174.Input
+            var input = new InovarServices.EnsinoBasico.Impressao.EB174.Input
             {
                 Begin = dataInicio,
                 Finish = dataFim,
@@ -80,7 +80,7 @@ namespace galnevex.Services.Reports.Reports
                 Id = this.NomeReduzido,
             };
 
-            GalmelioServices.EnsinoBasico.Impressao.EB174 report = new GalmelioServices.EnsinoBasico.Impressao.EB174();
+            InovarServices.EnsinoBasico.Impressao.EB174 report = new InovarServices.EnsinoBasico.Impressao.EB174();
             this.AddPage(report.Listar(input, true, 1, true));
             var bytes = this.PublishWithFileName(tipo, extensao, nomeReduzidoRelatorio, false);
             return new FileModel() { File = bytes, FileName = nomeReduzidoRelatorio + extensao };

@@ -1,11 +1,10 @@
 namespace galnevex.Services.Reports.Reports
 {
     using System.Collections.Generic;
-    using GalmelioServices.Queries.SelectedItemsLista;
-    using GalmelioServices.GLOBAL_;
+    using InovarServices.GLOBAL_;
     using galnevex.Services.Responses;
-    using GalmelioMais.Core.Shared;
-    using GalmelioServices.EnsinoBasico.Impressao;
+    using InovarMais.Core.Shared;
+    using InovarServices.EnsinoBasico.Impressao;
 
     public class EB178 : ReportTelerik, IReportPrinter
     {
@@ -57,10 +56,10 @@ namespace galnevex.Services.Reports.Reports
             }
 
             var config = DadosEscolaService.GetConfig();
-            var report = new GalmelioServices.EnsinoBasico.Impressao.EB178();
+            var report = new InovarServices.EnsinoBasico.Impressao.EB178();
             this.AddPage(
                 report.Listar(
-                    new GalmelioServices.EnsinoBasico.Impressao.EB178.Input
+                    new InovarServices.EnsinoBasico.Impressao.EB178.Input
                     {
                         ContentType = model.Options.Formato,
                         Id = this.NomeReduzido,
@@ -138,10 +137,10 @@ namespace galnevex.Services.Reports.Reports
 
             var turmaId = model.Options.IdsTurmas != null && model.Options.IdsTurmas.Count > 0 ? model.Options.IdsTurmas[0] : 0;
             var config = DadosEscolaService.GetConfig();
-            var report = new GalmelioServices.EnsinoBasico.Impressao.EB178b();
+            var report = new InovarServices.EnsinoBasico.Impressao.EB178b();
             this.AddPage(
                 report.Listar(
-                    new GalmelioServices.EnsinoBasico.Impressao.EB178b.Input
+                    new InovarServices.EnsinoBasico.Impressao.EB178b.Input
                     {
                         ContentType = model.Options.Formato,
                         Id = this.NomeReduzido,

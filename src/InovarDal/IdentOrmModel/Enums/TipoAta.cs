@@ -1,0 +1,7 @@
+namespace InovarDal.IdentOrmModel.Enums
+{
+    public enum TipoAta
+    {
+        Conselho = 1
+    }
+}

@@ -1,0 +1,31 @@
+using System;
+using System.Collections.Generic;
+using Dapper;
+using InovarDal;
+using InovarDal.IdentOrmModel;
+
+namespace InovarServices.GLOBAL_
+{
+    public class EscolaService
+    {
+        public IdentEscola TryGetDadosEscola(int idEscola)
+        {
+            var escola = new IdentEscola();
+            Ligacao.Carregar(escola, "SELECT * FROM Escolas WHERE Pk_Escola = @idEscola", new { idEscola });
+            return escola;
+        }
+
+        public bool VerificaEscolaPrivada(string codigoEscola)
+        {
+            using (var ligacao = Ligacao.Abrir())
+            {
+                return ligacao.ExecuteScalar<bool>("SELECT Privada FROM Escolas WHERE CodigoEscola = @codigoEscola", new { codigoEscola });
+            }
+        }
+
+        public List<int> DaEscolasAtivasAgrpCombo()
+        {
+            throw new NotImplementedException();
+        }
+    }
+}

@@ -1,0 +1,39 @@
+using System;
+using System.Data;
+using Telerik.Reporting;
+
+namespace Relatorios.Profissional.P105_CronogramaDisciplinas
+{
+    public class Construtor
+    {
+        public string NomeCurso { get; set; }
+        public string AnoInicioFim { get; set; }
+        public string NomeTurma { get; set; }
+        public string AnoLetivo { get; set; }
+        public string LegendaTemposCurriculares { get; set; }
+        public string LegendaTemposDados { get; set; }
+        public string LegendaTemposFaltam { get; set; }
+        public string NomeMod { get; set; }
+    }
+
+    /// <summary>
+    /// Cronograma das disciplinas de uma turma do profissional
+    /// </summary>
+    public class Relatorio : Report
+    {
+        public Relatorio(Construtor construtor, bool mostraAulasCriar)
+        {
+            throw new NotImplementedException();
+        }
+
+        public void AddSource(DataTable tabela)
+        {
+            throw new NotImplementedException();
+        }
+
+        public void SetToReport()
+        {
+            throw new NotImplementedException();
+        }
+    }
+}
