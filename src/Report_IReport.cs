@@ -201,13 +201,13 @@ namespace galnevex.Services.Reports.Reports
         {
             DadosEscolaService.GetConfig();
             var dto       = GetDtoInput(idAta, anoLetivo, idTurma, folhaSeparada, comrodape, comAnexo, comDataImpressao, tipo);
-            var extension = tipo == DownloadContentType.ZIP ? ".zip" : ".pdf";
+            var extension = tipo == DownloadContentType.DOC ? ".zip" : ".pdf";
 
             var report = new InovarServices.EnsinoBasico.Impressao.EB199();
             AddPage(report.Imprime(dto), dto.Formato);
             var file = PublishWithFileName(tipo, extension, nomeReduzidoRelatorio);
 
-            if (tipo == DownloadContentType.ZIP)
+            if (tipo == DownloadContentType.DOC)
                 extension = pPages.Count > 1 ? ".zip" : ".doc";
 
             return new FileModel
