@@ -60,6 +60,13 @@ namespace Relatorios.Tests
         }
 
         [Fact]
+        public void DadosEscola_EmCaboVerdeOCargoDaDirecaoEODaPropriaEscola()
+        {
+            Executar("UPDATE Configuracao SET Pais = 'Cv'; UPDATE Escolas SET TipoOrgaoGestao = 'Presidente da Comissão Diretiva'");
+            Assert.Contains("CargoDireccao: Presidente da Comissão Diretiva", Texto(Imprimir("EB111", Ata(1)).File));
+        }
+
+        [Fact]
         public void TrataLogotipos_ComConfigGeralOsLogosDaEscolaVaziosFicamOsOficiais()
         {
             var logos = new DataTable();
