@@ -8,9 +8,9 @@ INSERT INTO Professores VALUES (1, 'Ana Maria Silva', 'Ana Silva'), (2, 'João P
 INSERT INTO Cursos VALUES (1, 'Ensino Básico - 3.º Ciclo'), (2, 'Técnico de Gestão e Programação de Sistemas Informáticos');
 
 INSERT INTO Turmas VALUES
-    (1, 'A', 7, 1, 2024, 1, 1, 0, 0, '{"Inicio1P":"2024-09-12","Fim1P":"2024-12-17","Inicio2P":"2025-01-06","Fim2P":"2025-04-04","Inicio3P":"2025-04-22","Fim3P":"2025-06-13"}'),
-    (2, 'B', 7, 1, 2024, 1, 2, 0, 0, '{"Semestres":[{"Designacao":"1.º Semestre","DesignacaoCurta":"1.º S","DataInicio":"2024-09-12","DataFim":"2025-01-31"},{"Designacao":"2.º Semestre","DesignacaoCurta":"2.º S","DataInicio":"2025-02-03","DataFim":"2025-06-13"}]}'),
-    (3, 'TGPSI', 10, 2, 2024, 2, 4, 1, 0, NULL);
+    (1, 'A', 7, 1, 2024, 1, 1, 0, 0, '{"Inicio1P":"2024-09-12","Fim1P":"2024-12-17","Inicio2P":"2025-01-06","Fim2P":"2025-04-04","Inicio3P":"2025-04-22","Fim3P":"2025-06-13"}', 45),
+    (2, 'B', 7, 1, 2024, 1, 2, 0, 0, '{"Semestres":[{"Designacao":"1.º Semestre","DesignacaoCurta":"1.º S","DataInicio":"2024-09-12","DataFim":"2025-01-31"},{"Designacao":"2.º Semestre","DesignacaoCurta":"2.º S","DataInicio":"2025-02-03","DataFim":"2025-06-13"}]}', 50),
+    (3, 'TGPSI', 10, 2, 2024, 2, 4, 1, 0, NULL, 60);
 
 INSERT INTO Configuracao VALUES (1, 'Pt', 0, 0, 0, 1);
 INSERT INTO ConfiguracoesProfissional VALUES (1, 1, 1, 1, 0, 3, 0, 1, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0);
@@ -27,7 +27,8 @@ INSERT INTO OrgaoGestao VALUES (1, 'Diretor');
 INSERT INTO LogotiposRelatorios VALUES (1, 1, X'89504E470D0A1A0A', 'E', 1, X'89504E47', 'C', 1, X'89504E4700');
 
 INSERT INTO Disciplinas VALUES (1, 'Português'), (2, 'Matemática'), (3, 'Inglês'), (4, 'Programação e Sistemas de Informação');
-INSERT INTO DisciplinasTurma VALUES (1, 1, 1, 1), (2, 1, 2, 2), (3, 1, 3, 3), (4, 2, 1, 1), (5, 2, 2, 2), (6, 3, 4, 4);
+INSERT INTO DisciplinasTurma VALUES (1, 1, 1, 1, 165), (2, 1, 2, 2, 165), (3, 1, 3, 3, 99), (4, 2, 1, 1, 165), (5, 2, 2, 2, 165),
+    (6, 3, 4, 4, 0);
 INSERT INTO Salas VALUES (1, 'B12');
 
 INSERT INTO EquipaPedagogicaActas VALUES
@@ -45,3 +46,7 @@ INSERT INTO Alunos VALUES (1, 1, 1, 2301, 'Rita Alves'), (2, 1, 2, 2288, 'Bruno 
 INSERT INTO PresencasReuniaoEE VALUES (1, 1, 'Paula Alves'), (1, 2, 'Carlos Dias'), (2, 4, 'Jorge Moreira'), (2, 5, 'Sofia Pinto');
 
 INSERT INTO PeriodosAnoLectivo VALUES (2024, 1, '2024-09-12', '2024-12-17'), (2024, 2, '2025-01-06', '2025-04-04'), (2024, 3, '2025-04-22', '2025-06-13');
+
+-- Cronogramas (EB178, EB178b): aulas dadas na turma 7.º A
+INSERT INTO Sumarios VALUES (1, 1, NULL, '2024-09-16', 2), (2, 1, NULL, '2024-09-12', 2), (3, 1, NULL, '2024-09-13', 1),
+    (4, 2, NULL, '2024-09-12', 2), (5, 2, NULL, '2024-09-17', 2);

@@ -8,7 +8,7 @@ CREATE TABLE Cursos (Pk_Curso INTEGER PRIMARY KEY, Nome TEXT);
 
 -- Aplicacao: 1 ensino básico, 2 profissional; DadosExtra: JSON com as datas dos períodos (ConfigTurmaAvaliacao) e os Semestres
 CREATE TABLE Turmas (Pk_Turma INTEGER PRIMARY KEY, Nome TEXT, Ano INTEGER, Aplicacao INTEGER, AnoLetivo INTEGER, Fk_Curso INTEGER,
-    Fk_DirectorTurma INTEGER, FinanciadaPOPH INTEGER DEFAULT 0, CEF INTEGER DEFAULT 0, DadosExtra TEXT);
+    Fk_DirectorTurma INTEGER, FinanciadaPOPH INTEGER DEFAULT 0, CEF INTEGER DEFAULT 0, DadosExtra TEXT, MinutosTempo INTEGER DEFAULT 0);
 
 CREATE TABLE Configuracao (Fk_Escola INTEGER PRIMARY KEY, Pais TEXT, NumeroNaPautaProcesso INTEGER, OrdenarPautasAlfabeticamente INTEGER,
     CalculaContagemPelasHoras INTEGER, TemProfissional INTEGER);
@@ -40,7 +40,9 @@ CREATE TABLE LogotiposRelatorios (Fk_Escola INTEGER PRIMARY KEY, LogotipoEscolaN
     LogotipoFundoSocialEuropeuNaImpressao INTEGER, Logotipo_FundoSocialEuropeu BLOB);
 
 CREATE TABLE Disciplinas (Pk_Disciplina INTEGER PRIMARY KEY, Nome TEXT);
-CREATE TABLE DisciplinasTurma (Pk_DisciplinaTurma INTEGER PRIMARY KEY, Fk_Turma INTEGER, Fk_Disciplina INTEGER, Fk_Professor INTEGER);
+-- TemposPrevistos: os tempos curriculares da disciplina no ano letivo
+CREATE TABLE DisciplinasTurma (Pk_DisciplinaTurma INTEGER PRIMARY KEY, Fk_Turma INTEGER, Fk_Disciplina INTEGER, Fk_Professor INTEGER,
+    TemposPrevistos INTEGER DEFAULT 0);
 CREATE TABLE Salas (Pk_Sala INTEGER PRIMARY KEY, Nome TEXT);
 
 -- Atas de conselho de turma
@@ -60,3 +62,6 @@ CREATE TABLE PresencasReuniaoEE (Fk_Reuniao INTEGER, Fk_Aluno INTEGER, Encarrega
 
 -- Datas dos períodos do ano letivo (profissional)
 CREATE TABLE PeriodosAnoLectivo (AnoLetivo INTEGER, Periodo INTEGER, Inicio TEXT, Fim TEXT);
+
+-- Cronogramas do ensino básico (EB178, EB178b): as aulas dadas (sumários) e os seus tempos
+CREATE TABLE Sumarios (Pk_Sumario INTEGER PRIMARY KEY, Fk_DisciplinaTurma INTEGER, Fk_GrupoOpcaoDisciplinar INTEGER, Data TEXT, Tempos INTEGER);
