@@ -45,3 +45,11 @@ INSERT INTO Alunos VALUES (1, 1, 1, 2301, 'Rita Alves'), (2, 1, 2, 2288, 'Bruno 
 INSERT INTO PresencasReuniaoEE VALUES (1, 1, 'Paula Alves'), (1, 2, 'Carlos Dias'), (2, 4, 'Jorge Moreira'), (2, 5, 'Sofia Pinto');
 
 INSERT INTO PeriodosAnoLectivo VALUES (2024, 1, '2024-09-12', '2024-12-17'), (2024, 2, '2025-01-06', '2025-04-04'), (2024, 3, '2025-04-22', '2025-06-13');
+
+-- Faltas de docentes (EB174) e agenda de atividades (EB188)
+INSERT INTO FaltasDocentes VALUES (2, '2024-10-15', 1, 2, 1, 0), (1, '2024-10-31', 2, 1, 1, 0), (1, '2024-10-07', 1, 1, 2, 1),
+    (4, '2024-11-04', 3, 4, 3, 1);
+INSERT INTO AtividadesAgenda VALUES (1, 2, '2024-10-10', 'Teste de Matemática', 3, 4, '10:15', '11:05'),
+    (2, 1, '2024-10-22', 'Visita de estudo à Biblioteca Municipal', 1, 4, '08:30', '12:00'),
+    (3, 4, '2024-10-17', 'Apresentação de projetos', 2, 3, '09:00', '10:40'),
+    (1, 1, '2024-11-05', 'Teste de Português', 1, 2, '08:30', '10:05');

@@ -60,3 +60,8 @@ CREATE TABLE PresencasReuniaoEE (Fk_Reuniao INTEGER, Fk_Aluno INTEGER, Encarrega
 
 -- Datas dos períodos do ano letivo (profissional)
 CREATE TABLE PeriodosAnoLectivo (AnoLetivo INTEGER, Periodo INTEGER, Inicio TEXT, Fim TEXT);
+
+-- Faltas de docentes (EB174) e agenda de atividades das turmas (EB188)
+CREATE TABLE FaltasDocentes (Fk_Professor INTEGER, Data TEXT, Fk_Turma INTEGER, Fk_Disciplina INTEGER, Tempos INTEGER, Justificada INTEGER);
+CREATE TABLE AtividadesAgenda (Fk_Turma INTEGER, Fk_Disciplina INTEGER, Data TEXT, Descricao TEXT, TempoInicio INTEGER, TempoFim INTEGER,
+    HoraInicio TEXT, HoraFim TEXT);
