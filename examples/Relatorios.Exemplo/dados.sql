@@ -50,3 +50,11 @@ INSERT INTO PeriodosAnoLectivo VALUES (2024, 1, '2024-09-12', '2024-12-17'), (20
 -- Cronogramas (EB178, EB178b): aulas dadas na turma 7.º A
 INSERT INTO Sumarios VALUES (1, 1, NULL, '2024-09-16', 2), (2, 1, NULL, '2024-09-12', 2), (3, 1, NULL, '2024-09-13', 1),
     (4, 2, NULL, '2024-09-12', 2), (5, 2, NULL, '2024-09-17', 2);
+
+-- Faltas de docentes (EB174) e agenda de atividades (EB188)
+INSERT INTO FaltasDocentes VALUES (2, '2024-10-15', 1, 2, 1, 0), (1, '2024-10-31', 2, 1, 1, 0), (1, '2024-10-07', 1, 1, 2, 1),
+    (4, '2024-11-04', 3, 4, 3, 1);
+INSERT INTO AtividadesAgenda VALUES (1, 2, '2024-10-10', 'Teste de Matemática', 3, 4, '10:15', '11:05'),
+    (2, 1, '2024-10-22', 'Visita de estudo à Biblioteca Municipal', 1, 4, '08:30', '12:00'),
+    (3, 4, '2024-10-17', 'Apresentação de projetos', 2, 3, '09:00', '10:40'),
+    (1, 1, '2024-11-05', 'Teste de Português', 1, 2, '08:30', '10:05');

@@ -65,3 +65,8 @@ CREATE TABLE PeriodosAnoLectivo (AnoLetivo INTEGER, Periodo INTEGER, Inicio TEXT
 
 -- Cronogramas do ensino básico (EB178, EB178b): as aulas dadas (sumários) e os seus tempos
 CREATE TABLE Sumarios (Pk_Sumario INTEGER PRIMARY KEY, Fk_DisciplinaTurma INTEGER, Fk_GrupoOpcaoDisciplinar INTEGER, Data TEXT, Tempos INTEGER);
+
+-- Faltas de docentes (EB174) e agenda de atividades das turmas (EB188)
+CREATE TABLE FaltasDocentes (Fk_Professor INTEGER, Data TEXT, Fk_Turma INTEGER, Fk_Disciplina INTEGER, Tempos INTEGER, Justificada INTEGER);
+CREATE TABLE AtividadesAgenda (Fk_Turma INTEGER, Fk_Disciplina INTEGER, Data TEXT, Descricao TEXT, TempoInicio INTEGER, TempoFim INTEGER,
+    HoraInicio TEXT, HoraFim TEXT);
