@@ -45,3 +45,13 @@ INSERT INTO Alunos VALUES (1, 1, 1, 2301, 'Rita Alves'), (2, 1, 2, 2288, 'Bruno 
 INSERT INTO PresencasReuniaoEE VALUES (1, 1, 'Paula Alves'), (1, 2, 'Carlos Dias'), (2, 4, 'Jorge Moreira'), (2, 5, 'Sofia Pinto');
 
 INSERT INTO PeriodosAnoLectivo VALUES (2024, 1, '2024-09-12', '2024-12-17'), (2024, 2, '2025-01-06', '2025-04-04'), (2024, 3, '2025-04-22', '2025-06-13');
+
+-- Cronogramas do profissional (P105, P105A, P105B): a turma TGPSI, Programação com o professor 4 (o 3 já não está ativo), Inglês com o 3
+INSERT INTO TurmasProfissional VALUES (3, 1, 2024, 2027, NULL);
+INSERT INTO OfertasCurriculares VALUES (1, 3, 4), (2, 3, 3);
+INSERT INTO OfertasCurricularesProfessores VALUES (1, 4, 1), (1, 3, 0), (2, 3, 1);
+INSERT INTO Modulos VALUES (1, 1, 1, 'Algoritmia', 30, '2024-12-17'), (2, 1, 2, 'Estruturas de controlo', 24, '2025-03-28'),
+    (3, 2, 1, 'Communication', 20, '2025-06-13');
+INSERT INTO SumariosProfissional VALUES (1, 4, 1, '2024-09-05', 2), (1, 4, 1, '2024-09-16', 2), (1, 4, 2, '2024-09-17', 2),
+    (1, 4, 1, '2024-10-01', 2), (1, 3, 1, '2024-10-08', 2), (2, 4, 1, '2025-01-07', 3),
+    (3, 3, 1, '2024-09-20', 20);

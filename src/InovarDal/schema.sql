@@ -60,3 +60,12 @@ CREATE TABLE PresencasReuniaoEE (Fk_Reuniao INTEGER, Fk_Aluno INTEGER, Encarrega
 
 -- Datas dos períodos do ano letivo (profissional)
 CREATE TABLE PeriodosAnoLectivo (AnoLetivo INTEGER, Periodo INTEGER, Inicio TEXT, Fim TEXT);
+
+-- Cronogramas do profissional (P105, P105A, P105B): a turma (anos do curso; minutos de um tempo, uma fórmula como 2*45, nula: 50),
+-- as ofertas curriculares (disciplinas da turma) e os seus professores, os módulos e as aulas dadas (sumários) por professor e turno
+CREATE TABLE TurmasProfissional (Fk_Turma INTEGER PRIMARY KEY, Fk_Escola INTEGER, AnoInicioCurso INTEGER, AnoFimCurso INTEGER, FormulaMinutosTempo TEXT);
+CREATE TABLE OfertasCurriculares (Pk_OfertaCurricular INTEGER PRIMARY KEY, Fk_Turma INTEGER, Fk_Disciplina INTEGER);
+CREATE TABLE OfertasCurricularesProfessores (Fk_OfertaCurricular INTEGER, FK_Professor INTEGER, Activo INTEGER);
+CREATE TABLE Modulos (Pk_Modulo INTEGER PRIMARY KEY, Fk_OfertaCurricular INTEGER, Numero_Ordem INTEGER, Nome_Modulo TEXT,
+    Tempos_Curriculares REAL, Data_Conclusao TEXT NOT NULL);
+CREATE TABLE SumariosProfissional (Fk_Modulo INTEGER, Fk_Professor INTEGER, Fk_OfertaTurno INTEGER, Data TEXT, Tempos REAL);

@@ -1,4 +1,3 @@
-using System;
 using System.Collections.Generic;
 using System.Linq;
 using Dapper;
@@ -28,9 +27,15 @@ namespace InovarProfissionalDAL.DAL
             }
         }
 
+        /// <summary>
+        /// Os anos de início e fim do curso da turma: 2023/2026
+        /// </summary>
         public string DaAnoInicioFimCurso(int idTurma)
         {
-            throw new NotImplementedException();
+            using (var ligacao = Ligacao.Abrir())
+            {
+                return ligacao.ExecuteScalar<string>("SELECT AnoInicioCurso || '/' || AnoFimCurso FROM TurmasProfissional WHERE Fk_Turma = @idTurma", new { idTurma });
+            }
         }
     }
 

@@ -1,4 +1,3 @@
-using System;
 using System.Data;
 using Telerik.Reporting;
 
@@ -23,19 +22,40 @@ namespace Relatorios.Profissional
             public string NomeMod { get; set; }
         }
 
-        public P105(Construtor construtor, bool mostraAulasCriar)
+        private readonly object construtor;
+        private readonly bool mostraAulasCriar;
+        private DataTable tabela;
+
+        public P105(Construtor construtor, bool mostraAulasCriar) : this("Cronograma", construtor, mostraAulasCriar)
         {
-            throw new NotImplementedException();
+        }
+
+        /// <summary>
+        /// Os valores do construtor (as suas propriedades) vão para o cabeçalho
+        /// </summary>
+        protected P105(string nome, object construtor, bool mostraAulasCriar)
+        {
+            Name = nome;
+            this.construtor = construtor;
+            this.mostraAulasCriar = mostraAulasCriar;
         }
 
         public void AddSource(DataTable tabela)
         {
-            throw new NotImplementedException();
+            this.tabela = tabela;
         }
 
         public void SetToReport()
         {
-            throw new NotImplementedException();
+            foreach (var propriedade in construtor.GetType().GetProperties())
+            {
+                Items.Add(new TextBox { Name = propriedade.Name, Value = (string)propriedade.GetValue(construtor) ?? "" });
+            }
+            if (!mostraAulasCriar)
+            {
+                tabela.Columns.Remove("AulasCriar");
+            }
+            DataSource = tabela;
         }
     }
 }

@@ -1,7 +1,3 @@
-using System;
-using System.Data;
-using Telerik.Reporting;
-
 namespace Relatorios.Profissional.P105_CronogramaDisciplinas
 {
     public class Construtor
@@ -17,23 +13,12 @@ namespace Relatorios.Profissional.P105_CronogramaDisciplinas
     }
 
     /// <summary>
-    /// Cronograma das disciplinas de uma turma do profissional
+    /// Cronograma das disciplinas de uma turma do profissional: a página do P105 com uma linha por disciplina
     /// </summary>
-    public class Relatorio : Report
+    public class Relatorio : P105
     {
-        public Relatorio(Construtor construtor, bool mostraAulasCriar)
+        public Relatorio(P105_CronogramaDisciplinas.Construtor construtor, bool mostraAulasCriar) : base("Cronograma (Apenas Disciplinas)", construtor, mostraAulasCriar)
         {
-            throw new NotImplementedException();
-        }
-
-        public void AddSource(DataTable tabela)
-        {
-            throw new NotImplementedException();
-        }
-
-        public void SetToReport()
-        {
-            throw new NotImplementedException();
         }
     }
 }
