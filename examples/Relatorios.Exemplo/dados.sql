@@ -10,7 +10,7 @@ INSERT INTO Cursos VALUES (1, 'Ensino Básico - 3.º Ciclo'), (2, 'Técnico de G
 INSERT INTO Turmas VALUES
     (1, 'A', 7, 1, 2024, 1, 1, 0, 0, '{"Inicio1P":"2024-09-12","Fim1P":"2024-12-17","Inicio2P":"2025-01-06","Fim2P":"2025-04-04","Inicio3P":"2025-04-22","Fim3P":"2025-06-13"}', 45),
     (2, 'B', 7, 1, 2024, 1, 2, 0, 0, '{"Semestres":[{"Designacao":"1.º Semestre","DesignacaoCurta":"1.º S","DataInicio":"2024-09-12","DataFim":"2025-01-31"},{"Designacao":"2.º Semestre","DesignacaoCurta":"2.º S","DataInicio":"2025-02-03","DataFim":"2025-06-13"}]}', 50),
-    (3, 'TGPSI', 10, 2, 2024, 2, 4, 1, 0, NULL, 60);
+    (3, 'TGPSI', 10, 2, 2024, 2, 4, 1, 0, NULL, 0);
 
 INSERT INTO Configuracao VALUES (1, 'Pt', 0, 0, 0, 1);
 INSERT INTO ConfiguracoesProfissional VALUES (1, 1, 1, 1, 0, 3, 0, 1, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0);
@@ -58,3 +58,13 @@ INSERT INTO AtividadesAgenda VALUES (1, 2, '2024-10-10', 'Teste de Matemática',
     (2, 1, '2024-10-22', 'Visita de estudo à Biblioteca Municipal', 1, 4, '08:30', '12:00'),
     (3, 4, '2024-10-17', 'Apresentação de projetos', 2, 3, '09:00', '10:40'),
     (1, 1, '2024-11-05', 'Teste de Português', 1, 2, '08:30', '10:05');
+
+-- Cronogramas do profissional (P105, P105A, P105B): a turma TGPSI, Programação com o professor 4 (o 3 já não está ativo), Inglês com o 3
+INSERT INTO TurmasProfissional VALUES (3, 1, 2024, 2027, NULL);
+INSERT INTO OfertasCurriculares VALUES (1, 3, 4), (2, 3, 3);
+INSERT INTO OfertasCurricularesProfessores VALUES (1, 4, 1), (1, 3, 0), (2, 3, 1);
+INSERT INTO Modulos VALUES (1, 1, 1, 'Algoritmia', 30, '2024-12-17'), (2, 1, 2, 'Estruturas de controlo', 24, '2025-03-28'),
+    (3, 2, 1, 'Communication', 20, '2025-06-13');
+INSERT INTO SumariosProfissional VALUES (1, 4, 1, '2024-09-05', 2), (1, 4, 1, '2024-09-16', 2), (1, 4, 2, '2024-09-17', 2),
+    (1, 4, 1, '2024-10-01', 2), (1, 3, 1, '2024-10-08', 2), (2, 4, 1, '2025-01-07', 3),
+    (3, 3, 1, '2024-09-20', 20);
