@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Data;
 using System.Globalization;
 using System.Linq;
 using Dapper;
@@ -45,6 +46,19 @@ namespace InovarDal
                     entidade.GetType().GetProperty(campo.Key + "HasValue")?.SetValue(entidade, true);
                 }
                 return true;
+            }
+        }
+
+        /// <summary>
+        /// As linhas da consulta numa DataTable
+        /// </summary>
+        public static DataTable Tabela(string sql, object param)
+        {
+            using (var ligacao = Abrir())
+            {
+                var tabela = new DataTable();
+                tabela.Load(ligacao.ExecuteReader(sql, param));
+                return tabela;
             }
         }
 

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Data;
-using Dapper;
 using InovarDal;
 using InovarServices.DALDTOs;
 
@@ -13,7 +12,7 @@ namespace InovarServices.DALServices
         /// </summary>
         public DataTable ImprimeMapa109(int idAta)
         {
-            return Tabela("SELECT Ordem, Descricao FROM OrdemTrabalhos WHERE Fk_EquipaPedagogicaActas = @idAta ORDER BY Ordem", new { idAta });
+            return Ligacao.Tabela("SELECT Ordem, Descricao FROM OrdemTrabalhos WHERE Fk_EquipaPedagogicaActas = @idAta ORDER BY Ordem", new { idAta });
         }
 
         /// <summary>
@@ -22,20 +21,10 @@ namespace InovarServices.DALServices
         public DataTable ImprimirMapa111(int idAta, List<int> turmas, List<int> idsDisciplinasTurma, bool nomeReduzido)
         {
             var ids = idsDisciplinasTurma ?? new List<int>();
-            return Tabela(@"SELECT d.Nome AS Disciplina, CASE WHEN @nomeReduzido THEN p.NomeReduzido ELSE p.Nome END AS Professor
+            return Ligacao.Tabela(@"SELECT d.Nome AS Disciplina, CASE WHEN @nomeReduzido THEN p.NomeReduzido ELSE p.Nome END AS Professor
                 FROM DisciplinasTurma dt JOIN Disciplinas d ON d.Pk_Disciplina = dt.Fk_Disciplina JOIN Professores p ON p.Pk_Professor = dt.Fk_Professor
                 WHERE dt.Fk_Turma IN @turmas AND (@todas OR dt.Pk_DisciplinaTurma IN @ids) ORDER BY d.Nome, p.Nome",
                 new { turmas, ids, todas = ids.Count == 0, nomeReduzido });
-        }
-
-        private static DataTable Tabela(string sql, object param)
-        {
-            using (var ligacao = Ligacao.Abrir())
-            {
-                var tabela = new DataTable();
-                tabela.Load(ligacao.ExecuteReader(sql, param));
-                return tabela;
-            }
         }
     }
 

@@ -1,6 +1,4 @@
 using System;
-using System.Data;
-using Dapper;
 using InovarDal;
 using InovarMais.Core.Shared;
 using InovarMais.Reporting;
@@ -27,16 +25,12 @@ namespace InovarServices.EnsinoBasico.Impressao
         /// </summary>
         public byte[] Listar(Input input, bool comRodape, int idEscola, bool comDataImpressao)
         {
-            var faltas = new DataTable();
-            using (var ligacao = Ligacao.Abrir())
-            {
-                faltas.Load(ligacao.ExecuteReader(@"SELECT p.Nome AS Professor, strftime('%d/%m/%Y', f.Data) AS Data, t.Ano || '.º ' || t.Nome AS Turma,
+            var faltas = Ligacao.Tabela(@"SELECT p.Nome AS Professor, strftime('%d/%m/%Y', f.Data) AS Data, t.Ano || '.º ' || t.Nome AS Turma,
                     d.Nome AS Disciplina, f.Tempos, CASE WHEN f.Justificada THEN 'Justificada' ELSE 'Injustificada' END AS Justificada
                     FROM FaltasDocentes f JOIN Professores p ON p.Pk_Professor = f.Fk_Professor JOIN Turmas t ON t.Pk_Turma = f.Fk_Turma
                     JOIN Disciplinas d ON d.Pk_Disciplina = f.Fk_Disciplina
                     WHERE date(f.Data) BETWEEN @inicio AND @fim ORDER BY p.Nome, date(f.Data)",
-                    new { inicio = input.Begin.ToString("yyyy-MM-dd"), fim = input.Finish.ToString("yyyy-MM-dd") }));
-            }
+                new { inicio = input.Begin.ToString("yyyy-MM-dd"), fim = input.Finish.ToString("yyyy-MM-dd") });
             if (faltas.Rows.Count == 0)
             {
                 return new byte[0];
@@ -55,9 +49,7 @@ namespace InovarServices.EnsinoBasico.Impressao
                 report.Items.Add(new TextBox { Name = "Rodapé", Value = escola.NomeEscola + " - " + escola.Morada });
             }
 
-            return input.ContentType == DownloadContentType.DOC ? report.ToWord2007()
-                : input.ContentType == DownloadContentType.EXCEL ? report.ToExcel97(comRodape)
-                : report.ToPDF();
+            return report.Exportar(input.ContentType);
         }
     }
 }

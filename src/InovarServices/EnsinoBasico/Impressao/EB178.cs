@@ -61,7 +61,7 @@ namespace InovarServices.EnsinoBasico.Impressao
                     Contagem(l.Tempos, l.MinutosTempo, input.CalculaContagemPelasHoras),
                     Contagem(l.TemposPrevistos - l.Tempos, l.MinutosTempo, input.CalculaContagemPelasHoras));
             }
-            return Exportar(Relatorio("Cronograma (Apenas Disciplinas)", linhas[0], input.CalculaContagemPelasHoras, tabela), input.ContentType);
+            return Relatorio("Cronograma (Apenas Disciplinas)", linhas[0], input.CalculaContagemPelasHoras, tabela).Exportar(input.ContentType);
         }
 
         internal static DataTable Tabela(params string[] colunas)
@@ -90,12 +90,6 @@ namespace InovarServices.EnsinoBasico.Impressao
             return horas ? (tempos * minutosTempo / 60m).ToString("0.##", Virgula) : tempos.ToString();
         }
 
-        internal static byte[] Exportar(Report report, DownloadContentType formato)
-        {
-            return formato == DownloadContentType.DOC ? report.ToWord2007()
-                : formato == DownloadContentType.EXCEL ? report.ToExcel97(false)
-                : report.ToPDF();
-        }
     }
 
     /// <summary>
@@ -144,7 +138,7 @@ namespace InovarServices.EnsinoBasico.Impressao
             }
             var report = EB178.Relatorio("Cronograma", aulas[0], input.CalculaContagemPelasHoras, tabela);
             report.Items.Insert(0, new TextBox { Name = "Turma", Value = aulas[0].Turma });
-            return EB178.Exportar(report, input.ContentType);
+            return report.Exportar(input.ContentType);
         }
     }
 }

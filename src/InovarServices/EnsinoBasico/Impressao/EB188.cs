@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Data;
 using System.Linq;
 using Dapper;
 using InovarDal;
@@ -56,16 +55,11 @@ namespace InovarServices.EnsinoBasico.Impressao
             var horario = !comHorario ? ""
                 : horaInicioHoraTermo ? "a.HoraInicio || ' - ' || a.HoraFim AS Horario, "
                 : "a.TempoInicio || '.º - ' || a.TempoFim || '.º tempo' AS Horario, ";
-            var atividades = new DataTable();
-            using (var ligacao = Ligacao.Abrir())
-            {
-                atividades.Load(ligacao.ExecuteReader(@"SELECT strftime('%d/%m/%Y', a.Data) AS Data, " + horario + @"t.Ano || '.º ' || t.Nome AS Turma,
+            report.DataSource = Ligacao.Tabela(@"SELECT strftime('%d/%m/%Y', a.Data) AS Data, " + horario + @"t.Ano || '.º ' || t.Nome AS Turma,
                     d.Nome AS Disciplina, a.Descricao
                     FROM AtividadesAgenda a JOIN Turmas t ON t.Pk_Turma = a.Fk_Turma JOIN Disciplinas d ON d.Pk_Disciplina = a.Fk_Disciplina
                     WHERE a.Fk_Turma IN @idsTurmas AND date(a.Data) BETWEEN @inicio AND @fim ORDER BY date(a.Data), a.TempoInicio, t.Ano, t.Nome",
-                    new { idsTurmas = idsTurmas ?? new List<int>(), inicio = dataInicio.ToString("yyyy-MM-dd"), fim = dataTermo.ToString("yyyy-MM-dd") }));
-            }
-            report.DataSource = atividades;
+                new { idsTurmas = idsTurmas ?? new List<int>(), inicio = dataInicio.ToString("yyyy-MM-dd"), fim = dataTermo.ToString("yyyy-MM-dd") });
 
             return formato == DownloadContentType.EXCEL ? report.ToExcel97(false) : report.ToPDF();
         }

@@ -1,6 +1,4 @@
 using System;
-using System.Data;
-using Dapper;
 using InovarDal;
 using InovarMais.Core.Shared;
 using InovarServices.DALDTOs;
@@ -65,15 +63,10 @@ namespace InovarServices.EnsinoBasico.Impressao
             }
             Campo(report, "Encarregados de educação presentes", "");
 
-            using (var ligacao = Ligacao.Abrir())
-            {
-                var presencas = new DataTable();
-                presencas.Load(ligacao.ExecuteReader(@"SELECT CASE WHEN @usaNumeroProcesso THEN a.NumeroProcesso ELSE a.Numero END AS Numero, a.Nome AS Aluno, p.EncarregadoEducacao
+            report.DataSource = Ligacao.Tabela(@"SELECT CASE WHEN @usaNumeroProcesso THEN a.NumeroProcesso ELSE a.Numero END AS Numero, a.Nome AS Aluno, p.EncarregadoEducacao
                     FROM PresencasReuniaoEE p JOIN Alunos a ON a.Pk_Aluno = p.Fk_Aluno WHERE p.Fk_Reuniao = @id
                     ORDER BY CASE WHEN @ordenarAlfab THEN a.Nome END, Numero",
-                    new { id = reuniao.Pk_Reuniao, input.usaNumeroProcesso, input.ordenarAlfab }));
-                report.DataSource = presencas;
-            }
+                new { id = reuniao.Pk_Reuniao, input.usaNumeroProcesso, input.ordenarAlfab });
             return report;
         }
 
