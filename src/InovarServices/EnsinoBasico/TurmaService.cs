@@ -57,7 +57,11 @@ namespace InovarServices.EnsinoBasico
     {
         public int DaPKAnoLectivoActivo(int idEscola)
         {
-            throw new NotImplementedException();
+            using (var ligacao = Ligacao.Abrir())
+            {
+                return ligacao.ExecuteScalar<int?>("SELECT MAX(AnoLetivo) FROM PeriodosAnoLectivo WHERE Periodo = 1 AND Inicio <= @hoje",
+                    new { hoje = DateTime.Today.ToString("yyyy-MM-dd") }) ?? 0;
+            }
         }
     }
 }

@@ -1,5 +1,5 @@
-using System;
 using System.Collections.Generic;
+using System.Linq;
 using Dapper;
 using InovarDal;
 using InovarDal.IdentOrmModel;
@@ -25,7 +25,10 @@ namespace InovarServices.GLOBAL_
 
         public List<int> DaEscolasAtivasAgrpCombo()
         {
-            throw new NotImplementedException();
+            using (var ligacao = Ligacao.Abrir())
+            {
+                return ligacao.Query<int>("SELECT Pk_Escola FROM Escolas ORDER BY Pk_Escola").ToList();
+            }
         }
     }
 }
