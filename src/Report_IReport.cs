@@ -73,7 +73,8 @@ namespace galnevex.Services.Reports.Reports
                                                 opcoes.Formato));
 
             var extension = opcoes.Formato == DownloadContentType.PDF ? ".pdf" : ".xls";
-            var file      = PublishWithFileName(opcoes.Formato, extension, NomeReduzido);
+            var formato   = opcoes.Formato;
+            var file      = PublishWithFileName(ref formato, ref extension, NomeReduzido);
 
             return new FileModel
                    {
@@ -90,7 +91,8 @@ namespace galnevex.Services.Reports.Reports
                                           opcoes.HoraInicioHoraTermo, opcoes.Formato));
 
             var extension = opcoes.Formato == DownloadContentType.PDF ? ".pdf" : ".xls";
-            var file      = PublishWithFileName(opcoes.Formato, extension, NomeReduzido);
+            var formato   = opcoes.Formato;
+            var file      = PublishWithFileName(ref formato, ref extension, NomeReduzido);
 
             return new FileModel
                    {
@@ -205,7 +207,7 @@ namespace galnevex.Services.Reports.Reports
 
             var report = new InovarServices.EnsinoBasico.Impressao.EB199();
             AddPage(report.Imprime(dto), dto.Formato);
-            var file = PublishWithFileName(tipo, extension, nomeReduzidoRelatorio);
+            var file = PublishWithFileName(ref tipo, ref extension, nomeReduzidoRelatorio);
 
             if (tipo == DownloadContentType.DOC)
                 extension = pPages.Count > 1 ? ".zip" : ".doc";
@@ -371,7 +373,9 @@ namespace galnevex.Services.Reports.Reports
 
             AddPage(report, DownloadContentType.PDF);
 
-            var file = PublishWithFileName(DownloadContentType.PDF, ".pdf", NomeReduzido);
+            var formato  = DownloadContentType.PDF;
+            var extensao = ".pdf";
+            var file = PublishWithFileName(ref formato, ref extensao, NomeReduzido);
             if (file == null || file.Length == 0)
                 return Result<FileModel>.FromError("Não existem registos para imprimir.");
 
@@ -499,7 +503,9 @@ namespace galnevex.Services.Reports.Reports
                 AddPage(report, DownloadContentType.PDF);
             }
 
-            var file = PublishWithFileName(DownloadContentType.PDF, ".pdf", NomeReduzido);
+            var formato  = DownloadContentType.PDF;
+            var extensao = ".pdf";
+            var file = PublishWithFileName(ref formato, ref extensao, NomeReduzido);
             if (file == null || file.Length == 0)
                 return Result<FileModel>.FromError("Não existem registos para imprimir.");
             return Result<FileModel>.FromOk(new FileModel { File = file, FileName = NomeReduzido + ".pdf" });
@@ -603,7 +609,9 @@ namespace galnevex.Services.Reports.Reports
             report.SetToReport();
             AddPage(report, DownloadContentType.PDF);
 
-            var file = PublishWithFileName(DownloadContentType.PDF, ".pdf", NomeReduzido);
+            var formato  = DownloadContentType.PDF;
+            var extensao = ".pdf";
+            var file = PublishWithFileName(ref formato, ref extensao, NomeReduzido);
             if (file == null || file.Length == 0)
                 return Result<FileModel>.FromError("Não existem registos para imprimir.");
             return Result<FileModel>.FromOk(new FileModel { File = file, FileName = NomeReduzido + ".pdf" });

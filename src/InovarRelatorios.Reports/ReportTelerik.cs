@@ -44,11 +44,11 @@ namespace galnevex.Services.Reports
         {
             pWarnings.Add(text);
         }
-        public byte[] PublishWithFileName(DownloadContentType format, string @extension, string fileName, bool folhaEmBrancoParaSeparar = false)
+        public byte[] PublishWithFileName(ref DownloadContentType format, ref string @extension, string fileName, bool folhaEmBrancoParaSeparar = false)
         {
-            return Publish(format, @extension, "", fileName, folhaEmBrancoParaSeparar);
+            return Publish(ref format, ref @extension, "", fileName, folhaEmBrancoParaSeparar);
         }
-        public byte[] Publish(DownloadContentType format, string @extension, string emptyWarning, string fileName, bool folhaEmBrancoParaSeparar = false)
+        public byte[] Publish(ref DownloadContentType format, ref string @extension, string emptyWarning, string fileName, bool folhaEmBrancoParaSeparar = false)
         {
             byte[] ret = null;
             pPages.RemoveAll(x => x == null);

@@ -88,7 +88,9 @@ namespace Relatorios.Tests
                 var r = new ReportTelerik();
                 r.AddPage(pdf);
                 r.AddPage(pdf);
-                using (var d = PdfDocument.Open(r.PublishWithFileName(DownloadContentType.Pdf, ".pdf", "X", folhaEmBranco)))
+                var formatoPdf = DownloadContentType.Pdf;
+                var extensaoPdf = ".pdf";
+                using (var d = PdfDocument.Open(r.PublishWithFileName(ref formatoPdf, ref extensaoPdf, "X", folhaEmBranco)))
                 {
                     return d.NumberOfPages;
                 }
@@ -98,14 +100,28 @@ namespace Relatorios.Tests
 
             var word = new ReportTelerik();
             word.AddPage(Encoding.UTF8.GetBytes("um"));
-            Assert.Equal("um", Encoding.UTF8.GetString(word.PublishWithFileName(DownloadContentType.Word, ".doc", "X")));
+            var formato = DownloadContentType.Word;
+            var extensao = ".doc";
+            Assert.Equal("um", Encoding.UTF8.GetString(word.PublishWithFileName(ref formato, ref extensao, "X")));
+            Assert.Equal((DownloadContentType.Word, ".doc"), (formato, extensao));
             word.AddPage(Encoding.UTF8.GetBytes("dois"));
-            using (var zip = new ZipArchive(new MemoryStream(word.PublishWithFileName(DownloadContentType.Word, ".doc", "X"))))
+            using (var zip = new ZipArchive(new MemoryStream(word.PublishWithFileName(ref formato, ref extensao, "X"))))
             {
                 Assert.Equal(new[] { "1.doc", "2.doc" }, zip.Entries.Select(e => e.FullName));
             }
+            Assert.Equal((DownloadContentType.Zip, ".zip"), (formato, extensao));
 
-            Assert.Null(new ReportTelerik().PublishWithFileName(DownloadContentType.Pdf, ".pdf", "X"));
+            var excel = new ReportTelerik();
+            excel.AddPage(Encoding.UTF8.GetBytes("um"));
+            excel.AddPage(Encoding.UTF8.GetBytes("dois"));
+            formato = DownloadContentType.Excel;
+            extensao = ".xls";
+            excel.PublishWithFileName(ref formato, ref extensao, "X");
+            Assert.Equal((DownloadContentType.Zip, ".zip"), (formato, extensao));
+
+            formato = DownloadContentType.Pdf;
+            extensao = ".pdf";
+            Assert.Null(new ReportTelerik().PublishWithFileName(ref formato, ref extensao, "X"));
         }
     }
 }

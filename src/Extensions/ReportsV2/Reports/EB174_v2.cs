@@ -82,7 +82,7 @@ namespace galnevex.Services.Reports.Reports
 
             InovarServices.EnsinoBasico.Impressao.EB174 report = new InovarServices.EnsinoBasico.Impressao.EB174();
             this.AddPage(report.Listar(input, true, 1, true));
-            var bytes = this.PublishWithFileName(tipo, extensao, nomeReduzidoRelatorio, false);
+            var bytes = this.PublishWithFileName(ref tipo, ref extensao, nomeReduzidoRelatorio, false);
             return new FileModel() { File = bytes, FileName = nomeReduzidoRelatorio + extensao };
         }
     }

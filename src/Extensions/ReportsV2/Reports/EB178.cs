@@ -69,7 +69,8 @@ namespace galnevex.Services.Reports.Reports
                     })
             );
             var extensao = model.Options.Formato == DownloadContentType.PDF ? ".pdf" : model.Options.Formato == DownloadContentType.DOC ? ".doc" : ".xls";
-            var bytes = PublishWithFileName(model.Options.Formato, extensao, this.NomeReduzido, false);
+            var formato = model.Options.Formato;
+            var bytes = PublishWithFileName(ref formato, ref extensao, this.NomeReduzido, false);
             if (bytes == null || bytes.Length == 0)
             {
                 return Result<FileModel>.FromError("Não existem registos para imprimir.");
@@ -153,7 +154,8 @@ namespace galnevex.Services.Reports.Reports
                     })
             );
             var extensao = model.Options.Formato == DownloadContentType.PDF ? ".pdf" : model.Options.Formato == DownloadContentType.DOC ? ".doc" : ".xls";
-            var bytes = PublishWithFileName(model.Options.Formato, extensao, this.NomeReduzido, false);
+            var formato = model.Options.Formato;
+            var bytes = PublishWithFileName(ref formato, ref extensao, this.NomeReduzido, false);
             if (bytes == null || bytes.Length == 0)
             {
                 return Result<FileModel>.FromError("Não existem registos para imprimir.");
