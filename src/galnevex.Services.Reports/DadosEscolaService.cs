@@ -33,8 +33,8 @@ namespace galnevex.Services.Reports
             }
 
             //Privada?
-            var s = new EscolaService();
-            data.Privada = s.VerificaEscolaPrivada(ident.CodigoEscola);
+            var escolaService = new EscolaService();
+            data.Privada = escolaService.VerificaEscolaPrivada(ident.CodigoEscola);
             if (Culture.GetCountry() == Culture.Country.Cv)
             {
                 data.TipoChefeServicosAdministrativos = ident.TipoServicoAdministrativo;
@@ -51,8 +51,8 @@ namespace galnevex.Services.Reports
             //Codigo Postal
             if (ident.Fk_CodigoPostalHasValue)
             {
-                var ss = new CodigoPostalService();
-                var cp = ss.GetCodigoPostal(ident.Fk_CodigoPostal);
+                var codigoPostalService = new CodigoPostalService();
+                var cp = codigoPostalService.GetCodigoPostal(ident.Fk_CodigoPostal);
                 if (cp != null)
                 {
                     var codigo4 = "";
@@ -130,8 +130,8 @@ namespace galnevex.Services.Reports
         {
             var c = new Configuracao(Configuracao.Columns.Fk_Escola,1);
             
-            var s =new InovarServices.EnsinoBasico.Configuracao.Escola();
-            var configE =s.Listar(1);
+            var escola =new InovarServices.EnsinoBasico.Configuracao.Escola();
+            var configE =escola.Listar(1);
             
             var data = new Configuracoes
             {

@@ -23,13 +23,13 @@ namespace galnevex.Services.Reports
                 return Result<FileModel>.FromError("No report");
             }
 
-            var r = (IReportPrinter)Activator.CreateInstance(report);
-            var v = r.Print(model);
-            if (!v.Ok || v.Value.File.Length == 0)
+            var impressora = (IReportPrinter)Activator.CreateInstance(report);
+            var resultado = impressora.Print(model);
+            if (!resultado.Ok || resultado.Value.File.Length == 0)
             {
-                return Result<FileModel>.FromError(v.Message);
+                return Result<FileModel>.FromError(resultado.Message);
             }
-            return Result<FileModel>.FromOk(v.Value);
+            return Result<FileModel>.FromOk(resultado.Value);
         }
         public static Result<List<ReportDefinition>> GetReports(ReportMenuParameters param, ReportUser user)
         {
@@ -71,23 +71,21 @@ namespace galnevex.Services.Reports
         }
 public static ReportDefinition ToDefinition<T>(T rep, ReportMenuParameters param,ReportUser user)
         {
-            var x = (IReportPrinter)rep;
-            var d = new ReportDefinition() 
+            var impressora = (IReportPrinter)rep;
+            return new ReportDefinition() 
             { 
-                NomeExtenso = x.Nome,
-                NomeReduzido = x.NomeReduzido,
+                NomeExtenso = impressora.Nome,
+                NomeReduzido = impressora.NomeReduzido,
                 ReportClassName = rep.GetType().FullName,
-                Opcoes = x.Opcoes(user, param),
-                Campos = x.Campos()
+                Opcoes = impressora.Opcoes(user, param),
+                Campos = impressora.Campos()
             };
-
-            return d;
          }
         
 public static string DevolveNomeRelatorioComCertificacao(string nomeMenu, string buttontext)
         {
-            var bb = new InovarServices.EnsinoBasico.BotaoImpressaoService();
-            var certified = bb.Get_ButtonCertified(nomeMenu);
+            var botaoImpressaoService = new InovarServices.EnsinoBasico.BotaoImpressaoService();
+            var certified = botaoImpressaoService.Get_ButtonCertified(nomeMenu);
             if (!string.IsNullOrWhiteSpace(certified))
             {
                 return certified;

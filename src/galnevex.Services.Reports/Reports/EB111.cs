@@ -152,7 +152,7 @@ namespace galnevex.Services.Reports.Reports
             DataTable logosOriginais = CarregaLogotiposRelatorios();
             DataTable dtLogosRelatorio = TrataLogotipos(logosOriginais, logosUsamConfigGeral);
 
-            var telaSemLogoState = DadosEscolaService.GetDadosEscola();
+            var dadosEscola = DadosEscolaService.GetDadosEscola();
 
             ReportClass report = null;
 
@@ -167,7 +167,7 @@ namespace galnevex.Services.Reports.Reports
             
             using (report) {
                 report.Subreports["EB_Cabecalho_Oficial_1"].Database.Tables[0].SetDataSource(dtLogosRelatorio);
-                report.Subreports["EB_Cabecalho_Oficial_1"].DataDefinition.FormulaFields["NomeEscola"].Text = telaSemLogoState.NomeImpressao.ToCrystal();
+                report.Subreports["EB_Cabecalho_Oficial_1"].DataDefinition.FormulaFields["NomeEscola"].Text = dadosEscola.NomeImpressao.ToCrystal();
                 report.DataDefinition.FormulaFields["AnoLectivo"].Text = ReportsService.GetAnoLetivoTexto(anoLetivo).ToCrystal();
                 report.DataDefinition.FormulaFields["Periodo"].Text = nomePeriodo.ToCrystal();
                 report.DataDefinition.FormulaFields["Turma"].Text = string.Join(", ", nomeTurmasCursos.Item1).ToCrystal();
@@ -187,13 +187,13 @@ namespace galnevex.Services.Reports.Reports
                 var dtExtenso = new DataTable();
                 dtExtenso.Columns.Add("AssuntosTratadosActa", typeof(string));
                 dtExtenso.AcceptChanges();
-                foreach (string s2 in ataEntity.Acta.MidToList(EB111.CHAR_LIMIT_TO_TEXT_TO_CRYSTALREPORTS))
+                foreach (string parte in ataEntity.Acta.MidToList(EB111.CHAR_LIMIT_TO_TEXT_TO_CRYSTALREPORTS))
                 {
-                    dtExtenso.Rows.Add(s2.Trim());
+                    dtExtenso.Rows.Add(parte.Trim());
                 }
                 dtExtenso.AcceptChanges();
                 report.Subreports["Sub_AsuntosTratadosDeliberados"].Database.Tables[0].SetDataSource(dtExtenso);
-                report.DataDefinition.FormulaFields["CargoDireccao"].Text = telaSemLogoState.TipoOrgaoGestao.ToCrystal();
+                report.DataDefinition.FormulaFields["CargoDireccao"].Text = dadosEscola.TipoOrgaoGestao.ToCrystal();
                 report.DataDefinition.FormulaFields["EmDuasPaginas"].Text = folhaSeparada.ToString();
                 DataTable dtPoph = logosOriginais.Copy();
                 dtPoph.Columns.Add("POPH", typeof(byte[]));
@@ -204,10 +204,10 @@ namespace galnevex.Services.Reports.Reports
                 }
                 report.Subreports["Sub_EB_rodape_A4_vertical_3"].Database.Tables[0].SetDataSource(dtPoph);
                 report.Subreports["Sub_EB_rodape_A4_vertical_3"].DataDefinition.FormulaFields["NomeMod"].Text = nomeReduzidoRelatorio.ToCrystal();
-                report.Subreports["Sub_EB_rodape_A4_vertical_3"].DataDefinition.FormulaFields["MoradaEscola"].Text = (telaSemLogoState.Morada + " - " + telaSemLogoState.CodigoPostal).ToCrystal();
-                report.Subreports["Sub_EB_rodape_A4_vertical_3"].DataDefinition.FormulaFields["TelEscola"].Text = telaSemLogoState.Telefone.ToCrystal();
-                report.Subreports["Sub_EB_rodape_A4_vertical_3"].DataDefinition.FormulaFields["FaxEscola"].Text = telaSemLogoState.Fax.ToCrystal();
-                report.Subreports["Sub_EB_rodape_A4_vertical_3"].DataDefinition.FormulaFields["EmailEscola"].Text = telaSemLogoState.Email.ToCrystal();
+                report.Subreports["Sub_EB_rodape_A4_vertical_3"].DataDefinition.FormulaFields["MoradaEscola"].Text = (dadosEscola.Morada + " - " + dadosEscola.CodigoPostal).ToCrystal();
+                report.Subreports["Sub_EB_rodape_A4_vertical_3"].DataDefinition.FormulaFields["TelEscola"].Text = dadosEscola.Telefone.ToCrystal();
+                report.Subreports["Sub_EB_rodape_A4_vertical_3"].DataDefinition.FormulaFields["FaxEscola"].Text = dadosEscola.Fax.ToCrystal();
+                report.Subreports["Sub_EB_rodape_A4_vertical_3"].DataDefinition.FormulaFields["EmailEscola"].Text = dadosEscola.Email.ToCrystal();
                 report.Subreports["Sub_EB_rodape_A4_vertical_3"].DataDefinition.FormulaFields["MostraDataImpressao"].Text = comDataImpressao.ToString();
 
                 FileModel modelReport = new FileModel();

@@ -121,7 +121,7 @@ namespace galnevex.Services.Reports.Reports
             if (!opcoes.IdsTurmas.Any())
                 return new FileModel();
 
-            var turmaId = opcoes.IdsTurmas;
+            var turmasId = opcoes.IdsTurmas;
 
             DateTime inicio;
             DateTime termo;

@@ -88,7 +88,7 @@ namespace galnevex.Services.Reports.Reports
             dto.Periodo = periodo;
 
             var dadosEscola      = DadosEscolaService.GetDadosEscola();
-            var configProfissional = DadosEscolaService.GetConfig();
+            var config           = DadosEscolaService.GetConfig();
 
             if (dto.dtoReuniao.Aplicacao == AppItem.PROFISSIONAL)
             {
@@ -96,10 +96,10 @@ namespace galnevex.Services.Reports.Reports
                 dto.DiretorTurma = new TurmaService().DaDadosDirectorTurma(dto.fkTurma).First().Nome;
                 dto.CargoDireccao = dadosEscola.TipoOrgaoGestao;
 
-                dto.Turma = new TurmaService().DaNomeDaTurma(dto.fkTurma, configProfissional.ConfigProfissional.AnoCurricular123);
+                dto.Turma = new TurmaService().DaNomeDaTurma(dto.fkTurma, config.ConfigProfissional.AnoCurricular123);
 
-                dto.usaNumeroProcesso = configProfissional.ConfigProfissional.NumeroNaPautaProcesso;
-                dto.ordenarAlfab      = configProfissional.ConfigProfissional.OrdemPautasAlfabetica;
+                dto.usaNumeroProcesso = config.ConfigProfissional.NumeroNaPautaProcesso;
+                dto.ordenarAlfab      = config.ConfigProfissional.OrdemPautasAlfabetica;
             }
             else
             {
@@ -109,8 +109,8 @@ namespace galnevex.Services.Reports.Reports
 
                 dto.Turma = new InovarServices.EnsinoBasico.TurmaService().DaNomeTurmaComAno(dto.fkTurma);
 
-                dto.usaNumeroProcesso = configProfissional.NumeroNaPautaProcesso;
-                dto.ordenarAlfab      = configProfissional.OrdenarPautasAlfabeticamente;
+                dto.usaNumeroProcesso = config.NumeroNaPautaProcesso;
+                dto.ordenarAlfab      = config.OrdenarPautasAlfabeticamente;
             }
 
             dto.SemNumeracao                     = false;
