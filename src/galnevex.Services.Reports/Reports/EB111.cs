@@ -62,7 +62,7 @@ namespace galnevex.Services.Reports.Reports
                 ReportOptionEnum.Data_Hora,
                 ReportOptionEnum.LogosUsamConfigGeral,
                 ReportOptionEnum.AtasDisciplinasTurmas
-            }.ToList();
+            };
 
             if (user.IsAdmin || new TurmaServiceNovoLayout().VerificaDirectorTumaDaTurma(param.IdTurma, user.IdProfessor))
             {

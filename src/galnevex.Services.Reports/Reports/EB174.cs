@@ -36,7 +36,7 @@ namespace galnevex.Services.Reports.Reports
             {
                 ReportOptionEnum.DataInicio_DataTermo,
                 ReportOptionEnum.PDF_DOC_Excel
-            }.ToList();
+            };
         }
 
         /// <summary>
@@ -69,7 +69,7 @@ namespace galnevex.Services.Reports.Reports
 
         private FileModel Print(DateTime dataInicio, DateTime dataFim, bool comrodape, bool comDataImpressao, DownloadContentType tipo, string nomeReduzidoRelatorio)
         {
-            var telaSemLogoState = DadosEscolaService.GetConfig();
+            DadosEscolaService.GetConfig();
             var extensao = tipo == DownloadContentType.PDF ? ".pdf" : tipo == DownloadContentType.DOC ? ".doc" : ".xls";
 
             var input = new InovarServices.EnsinoBasico.Impressao.EB174.Input

@@ -31,7 +31,7 @@ namespace galnevex.Services.Reports.Reports
                            ReportOptionEnum.Vista,
                            ReportOptionEnum.ComHorario,
                            ReportOptionEnum.PDF_Excel
-                   }.ToList();
+                   };
         }
 
         public List<ReportCamposObrigatoriosEnum> Campos() => new List<ReportCamposObrigatoriosEnum>();

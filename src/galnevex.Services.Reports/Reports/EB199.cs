@@ -36,7 +36,7 @@ namespace galnevex.Services.Reports.Reports
                            ReportOptionEnum.ComAnexos,
                            ReportOptionEnum.Data_Hora,
                            ReportOptionEnum.PDF_DOC
-                   }.ToList();
+                   };
         }
 
         public List<ReportCamposObrigatoriosEnum> Campos() => new List<ReportCamposObrigatoriosEnum> { ReportCamposObrigatoriosEnum.Convocatoria };
