@@ -44,11 +44,11 @@ namespace galnevex.Services.Reports
         {
             pWarnings.Add(text);
         }
-        public byte[] PublishWithFileName(ref DownloadContentType format, ref string @extension, string fileName, bool folhaEmBrancoParaSeparar = false)
+        public byte[] PublishWithFileName(ref DownloadContentType format, ref string extension, string fileName, bool folhaEmBrancoParaSeparar = false)
         {
-            return Publish(ref format, ref @extension, "", fileName, folhaEmBrancoParaSeparar);
+            return Publish(ref format, ref extension, "", fileName, folhaEmBrancoParaSeparar);
         }
-        public byte[] Publish(ref DownloadContentType format, ref string @extension, string emptyWarning, string fileName, bool folhaEmBrancoParaSeparar = false)
+        public byte[] Publish(ref DownloadContentType format, ref string extension, string emptyWarning, string fileName, bool folhaEmBrancoParaSeparar = false)
         {
             byte[] ret = null;
             pPages.RemoveAll(x => x == null);
@@ -57,7 +57,7 @@ namespace galnevex.Services.Reports
             if (format == DownloadContentType.Pdf)
             {
                 ret = UtilService.JuntarVariosPDFsNumSo(pPages, folhaEmBrancoParaSeparar);
-                @extension = ".pdf";
+                extension = ".pdf";
             }
             else if (format == DownloadContentType.Word)
             {
@@ -65,13 +65,13 @@ namespace galnevex.Services.Reports
                 {
                     ret = this.pPages.First().ToByteArray();
                     format = DownloadContentType.Word;
-                    @extension = ".doc";
+                    extension = ".doc";
                 }
                 else
                 {
                     ret = Zip.CompressStreamsToByteArray(pPages, ".doc");
                     format = DownloadContentType.Zip;
-                    @extension = ".zip";
+                    extension = ".zip";
                 }
             }
             else if (format == DownloadContentType.Excel)
@@ -80,13 +80,13 @@ namespace galnevex.Services.Reports
                 {
                     ret = this.pPages.First().ToByteArray();
                     format = DownloadContentType.Excel;
-                    @extension = ".xls";
+                    extension = ".xls";
                 }
                 else
                 {
                     ret = Zip.CompressStreamsToByteArray(pPages, ".xls");
                     format = DownloadContentType.Zip;
-                    @extension = ".zip";
+                    extension = ".zip";
                 }
             }
             return ret;
